@@ -20,8 +20,7 @@ public class SuspriceButtonController : MonoBehaviour {
 
 			if(UserData.Instance.GetUserCoint() >= 10) {
 
-				// Int Range excludes the upper bound, so i is 1 to 19 and item 20 is never picked.
-				int i = UnityEngine.Random.Range(1, 20);
+				int i = UnityEngine.Random.Range(1, 21);
 
 				// The slot is chosen by this GameObject's name; a name outside these seven still
 				// charges coins but changes nothing.
