@@ -27,11 +27,12 @@ namespace ChartboostSDK {
 		}
 
 		/// <summary>
-		/// Asks shouldDisplayRewardedVideo and, where it agrees, plays the video to its end. The
-		/// reward is the one set with the network, none here.
+		/// Asks shouldDisplayRewardedVideo, where anyone answers, and plays the video to its end unless
+		/// it refuses. The reward is the one set with the network, none here.
 		/// </summary>
 		public static void showRewardedVideo(CBLocation location) {
-			if (shouldDisplayRewardedVideo != null && shouldDisplayRewardedVideo(location) && didCompleteRewardedVideo != null) {
+			bool display = shouldDisplayRewardedVideo == null || shouldDisplayRewardedVideo(location);
+			if (display && didCompleteRewardedVideo != null) {
 				didCompleteRewardedVideo(location, 0);
 			}
 		}

@@ -152,9 +152,9 @@ public class SceneRuleTests : Play {
 		string[][] steps = { new[] { Constants.SCENE_GAME_PLAY_1, "btnToc", "Toc", "btnAo", "Ao", "btnGiay", "Giay" },
 			new[] { Constants.SCENE_GAME_PLAY_2, "btnKhuyenTai", "Kinh", "btnMu", "Mu", "btnMoi", "Rau", "btnVi", "VatPham" } };
 		foreach (string[] step in steps) {
-			Open(step[0]);
 			string[] shops = step.Where((name, at) => at > 0 && at % 2 == 0).ToArray();
 			for (int tab = 0; tab < shops.Length; tab++) {
+				Open(step[0]);
 				Tap(step[1 + 2 * tab]);
 				Assert.Equal(shops.Select(shop => shop == shops[tab]), shops.Select(shop => OnScreen("pn_" + shop + "Shop_Wrap")));
 				Assert.True(OnScreen(shops[tab]));
@@ -190,7 +190,6 @@ public class SceneRuleTests : Play {
 		Store.paid = true;
 		Open(Constants.SCENE_GAME_PLAY_1);
 		Tap("gridToc/1");
-		Tap("btnClose");
 		Tap("gridAo/1");
 		Tap("btnUnlockIt");
 		Assert.True(UserData.Instance.IsUnlockedItem(ITEM.AO));
