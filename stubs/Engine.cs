@@ -116,23 +116,21 @@ namespace UnityEngine {
 			loading.isDone = true;
 		}
 
-		static T Build<T>(Func<T> builder) {
-			building++;
-			T built = builder();
-			building--;
-			if (building == 0) {
-				foreach (MonoBehaviour behaviour in toAwake.ToArray()) {
-					if (behaviour.gameObject.activeInHierarchy) {
-						Awake(behaviour);
-					}
-				}
-				toAwake.Clear();
-			}
-			return built;
-		}
-
+		/// <summary>
+		/// Runs a builder of the host; the behaviours that it adds wake once it is done, as they do
+		/// once a scene is loaded or a prefab copied.
+		/// </summary>
 		static void Build(Action builder) {
-			Build(() => { builder(); return 0; });
+			building++;
+			builder();
+			building--;
+			while (building == 0 && toAwake.Count > 0) {
+				MonoBehaviour behaviour = toAwake[0];
+				toAwake.RemoveAt(0);
+				if (behaviour.gameObject.activeInHierarchy) {
+					Awake(behaviour);
+				}
+			}
 		}
 
 		internal static Object Asset(string path) {
@@ -149,7 +147,8 @@ namespace UnityEngine {
 		}
 
 		internal static GameObject Instantiate(GameObject original) {
-			GameObject copy = Build(original.prefab);
+			GameObject copy = null;
+			Build(() => copy = original.prefab());
 			copy.name = original.name + "(Clone)";
 			return copy;
 		}

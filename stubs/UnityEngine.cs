@@ -143,12 +143,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index) {
-			return children[index];
-		}
-
 		public void SetSiblingIndex(int index) {
 			parentTransform.children.Remove(this);
 			parentTransform.children.Insert(index, this);
