@@ -59,8 +59,7 @@ public class AoGridController:MonoBehaviour {
 		}
 
 		grid.sorting = UIGrid.Sorting.Custom;
-		// Free items (index divisible by 3) come first. Any two items in the same group compare
-		// equal, so their relative order is not fixed.
+		// Free items (index divisible by 3) come first. Items in the same group go by number.
 		grid.onCustomSort += (x, y) => {
 			int a = Int32.Parse(x.name);
 			int b = Int32.Parse(y.name);
@@ -69,7 +68,7 @@ public class AoGridController:MonoBehaviour {
 			}else if((a%3)!=0 && (b%3)==0){
 				return 1;
 			}
-			return 0;
+			return a.CompareTo(b);
 		};
 		grid.Reposition();
 	}

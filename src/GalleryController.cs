@@ -113,6 +113,8 @@ public class GalleryController : MonoBehaviour {
 
 		Texture2D t2D = imageLoadPath.texture;
 
+		imageLoadPath.Dispose();
+
 		texture.mainTexture = t2D;
 
 		// Collider width is a fixed 1100 while its height follows the image.

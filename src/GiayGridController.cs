@@ -58,7 +58,7 @@ public class GiayGridController:MonoBehaviour {
 		}
 		
 		grid.sorting = UIGrid.Sorting.Custom;
-		// Free items sort ahead of locked ones. The order within each group is not fixed.
+		// Free items sort ahead of locked ones, by number within each group.
 		grid.onCustomSort += (x, y) => {
 			int a = Int32.Parse(x.name);
 			int b = Int32.Parse(y.name);
@@ -67,7 +67,7 @@ public class GiayGridController:MonoBehaviour {
 			}else if((a%3)!=0 && (b%3)==0){
 				return 1;
 			}
-			return 0;
+			return a.CompareTo(b);
 		};
 		grid.Reposition();
 	}

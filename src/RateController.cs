@@ -28,12 +28,14 @@ public class RateController : MonoBehaviour {
 
 		lblBody.text = detail;
 
-		// Handlers are added on every call, so after repeated shows one press runs several
-		// delegates.
+		btnNo.onClick.Clear ();
+
 		btnNo.onClick.Add (new EventDelegate (delegate() {
 
 			gameObject.SetActive(false);
 		}));
+
+		btnYes.onClick.Clear ();
 
 		btnYes.onClick.Add (new EventDelegate (delegate() {
 			

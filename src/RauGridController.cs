@@ -105,7 +105,7 @@ public class RauGridController : MonoBehaviour {
 
 			grid.AddChild(item.transform);
 
-			item.transform.localScale = Vector2.one;
+			item.transform.localScale = Vector3.one;
 
 		}
 

@@ -79,15 +79,15 @@ public class TocGridController : MonoBehaviour
         }
 
         grid.sorting = UIGrid.Sorting.Custom;
-        // Free items sort ahead of locked ones; the comparison returns 0 inside each group. The
-        // handler is added on every loadData call, so it stacks up after each unlock.
+        // Free items sort ahead of locked ones, by number inside each group. The handler is added
+        // on every loadData call, so it stacks up after each unlock.
         grid.onCustomSort += (a, b) =>
         {
             int aa = int.Parse(a.name);
             int bb = int.Parse(b.name);
             if (aa % 3 == 0 && bb % 3 != 0) return -1;
             if (aa % 3 != 0 && bb % 3 == 0) return 1;
-            return 0;
+            return aa.CompareTo(bb);
         };
 
         grid.Reposition();

@@ -337,6 +337,12 @@ namespace UnityEngine {
 			texture = new Texture2D(BigEndian(header, 16), BigEndian(header, 20));
 		}
 
+		/// <summary>
+		/// Nothing to release: the file is read and closed at once.
+		/// </summary>
+		public void Dispose() {
+		}
+
 		static int BigEndian(byte[] bytes, int at) {
 			return bytes[at] << 24 | bytes[at + 1] << 16 | bytes[at + 2] << 8 | bytes[at + 3];
 		}

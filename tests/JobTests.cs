@@ -186,10 +186,14 @@ public class JobTests : Play {
 		Assert.False(UserData.Instance.IsUnlockedItem(UnlockItemController.ITEM.MU));
 		Open("GalleryScene");
 		Open(Constants.SCENE_GAME_PLAY_2);
+		Tap("btnKhuyenTai");
+		Tap("btnNo");
+		RateHelper.Instance.count = 0;
 		Tap("btnMu");
 		Tap("btnYes");
 		Assert.False(OnScreen("pnRate"));
 		Assert.True(UserData.Instance.IsUnlockedItem(UnlockItemController.ITEM.MU));
+		Assert.False(UserData.Instance.IsUnlockedItem(UnlockItemController.ITEM.KINH));
 		Assert.Equal(1, PlayerPrefs.GetInt(Constants.RATE_APP));
 		Assert.Equal(new[] { Constants.RATE_APP }, Engine.OpenedURLs);
 		Assert.DoesNotContain("*", Grid("gridMu"));
