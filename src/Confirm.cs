@@ -7,9 +7,6 @@ public class Confirm : MonoBehaviour {
 	public UIButton btnNo;
 
 	// Use this for initialization
-
-	static EventDelegate.Callback fd;
-
 	void Start () {
 	
 		// Yes opens the gallery; No only animates the dialog away.

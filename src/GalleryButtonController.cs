@@ -3,7 +3,6 @@ using UnityEngine;
 public class GalleryButtonController : MonoBehaviour {
 
 	UIButton	btnGallery;
-	static EventDelegate.Callback dl;
 	void Start () {
 		btnGallery = GetComponent<UIButton>();
 		btnGallery.onClick.Add(new EventDelegate(delegate() {
