@@ -18,12 +18,11 @@ public class AoGridController:MonoBehaviour {
 		// alongside the new ones.
 		List<Transform> children = grid.GetChildList ();
 		foreach (Transform child in children) {
-			UnityEngine.Object.DestroyImmediate(child.gameObject);
+			DestroyImmediate(child.gameObject);
 		}
 
 		for (int i = 0; i < itemSize; i++) {
-            GameObject ogo = UnityEngine.Object.Instantiate(Resources.Load ("Prefabs/itemAo")) as GameObject;
-			GameObject go = ogo;
+            GameObject go = Instantiate(Resources.Load ("Prefabs/itemAo")) as GameObject;
             // The name is the 1-based index. The custom sort and the click path both parse it, so
             // it must stay numeric.
             go.name = (i+1).ToString();
@@ -36,14 +35,14 @@ public class AoGridController:MonoBehaviour {
 				go.GetComponent<UIButton>().onClick.Add( new EventDelegate(() => {
 					// The thumbnail uses "Ss{n}@2x", while the applied texture path is built from
 					// "s{n}@2x". The name is read when the item is clicked.
-					string path = Helper.GetPathOfAo(string.Format("s{0}@2x",ogo.name));
+					string path = Helper.GetPathOfAo(string.Format("s{0}@2x",go.name));
                     Debug.Log(path);
 					playerController.ThayAo(Resources.Load<Texture>(path));
 				}));
 			}else if (UserData.Instance.IsUnlockedItem(UnlockItemController.ITEM.AO)) {
 				lockItem.gameObject.SetActive(false);
 				go.GetComponent<UIButton>().onClick.Add( new EventDelegate(() => {
-					string path = Helper.GetPathOfAo(string.Format("s{0}@2x",ogo.name));
+					string path = Helper.GetPathOfAo(string.Format("s{0}@2x",go.name));
 					playerController.ThayAo(Resources.Load<Texture>(path));
 				}));
 			}else{

@@ -35,8 +35,7 @@ public class GalleryController : MonoBehaviour {
 
             StartCoroutine(switchScene("MainScene"));
         }));
-		string path =string.Empty;
-		path = "/sdcard/DCIM/Camera/";
+		string path = "/sdcard/DCIM/Camera/";
 		
 
 		// Only shows files when the camera folder exists; otherwise the grid stays empty.

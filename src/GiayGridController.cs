@@ -18,11 +18,11 @@ public class GiayGridController:MonoBehaviour {
 		// Old items are destroyed immediately so they are gone before the new ones are added.
 		List<Transform> children = grid.GetChildList ();
 		foreach (Transform child in children) {
-			UnityEngine.Object.DestroyImmediate(child.gameObject);
+			DestroyImmediate(child.gameObject);
 		}
 
 		for (int i = 0; i < itemSize; i++) {
-			GameObject go = UnityEngine.Object.Instantiate(Resources.Load ("Prefabs/itemGiay")) as GameObject;
+			GameObject go = Instantiate(Resources.Load ("Prefabs/itemGiay")) as GameObject;
 			// The thumbnail comes from "Sso{n}@2x", while the applied texture path is built from
 			// "so{n}@2x".
 			go.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>(string.Format("Textures/SmallItems/Giay/Sso{0}@2x",(i+1)));

@@ -45,14 +45,12 @@ public class RauGridController : MonoBehaviour {
 			GameObject item = (GameObject)Instantiate(Resources.Load("Prefabs/itemRau"));
 
 			// Icons are named from 1, e.g. i = 3 loads "Textures/SmallItems/Rau/Sbe3@2x".
-			Texture txture = (Texture)Resources.Load<Texture>(string.Format("Textures/SmallItems/Rau/Sbe{0}@2x", i));
-			
-      		UITexture uiTxture = item.GetComponent<UITexture>();
+			UITexture uiTexture = item.GetComponent<UITexture>();
 
-			uiTxture.mainTexture = txture;
-			uiTxture.height = 12;
-			uiTxture.width = 19;
-			uiTxture.MarkAsChanged();
+			uiTexture.mainTexture = Resources.Load<Texture>(string.Format("Textures/SmallItems/Rau/Sbe{0}@2x", i));
+			uiTexture.height = 12;
+			uiTexture.width = 19;
+			uiTexture.MarkAsChanged();
 
 			
 			// The name holds the index; click handlers read it later to build the full-size
@@ -72,7 +70,7 @@ public class RauGridController : MonoBehaviour {
 					// "be7@2x" for item 7.
 					string path = Helper.GetPathOfRau(string.Format("be{0}@2x", item.name));
 
-					playerController.ThayRau((Texture)Resources.Load<Texture>(path));
+					playerController.ThayRau(Resources.Load<Texture>(path));
 
 				}));
 
@@ -86,7 +84,7 @@ public class RauGridController : MonoBehaviour {
 
 						string path = Helper.GetPathOfRau(string.Format("be{0}@2x", item.name));
 						
-						playerController.ThayRau((Texture)Resources.Load<Texture>(path));
+						playerController.ThayRau(Resources.Load<Texture>(path));
 						
 					}));
 					

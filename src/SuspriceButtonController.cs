@@ -26,31 +26,31 @@ public class SuspriceButtonController : MonoBehaviour {
 				// charges coins but changes nothing.
 				if(btnSusprice.name == "Ao") {
 
-					playerController.ThayAo((Texture)Resources.Load<Texture>(Helper.GetPathOfAo(string.Format("s{0}@2x", i))));
+					playerController.ThayAo(Resources.Load<Texture>(Helper.GetPathOfAo(string.Format("s{0}@2x", i))));
 					
 				} else if (btnSusprice.name == "Giay") {
 
-					playerController.ThayGiay((Texture)Resources.Load<Texture>(Helper.GetPathOfGiay(string.Format("so{0}@2x", i))));
+					playerController.ThayGiay(Resources.Load<Texture>(Helper.GetPathOfGiay(string.Format("so{0}@2x", i))));
 
 				} else if (btnSusprice.name == "Toc") {
 					
-					playerController.ThayToc((Texture)Resources.Load<Texture>(Helper.GetPathOfToc(string.Format("h{0}@2x", i))));
+					playerController.ThayToc(Resources.Load<Texture>(Helper.GetPathOfToc(string.Format("h{0}@2x", i))));
 					
 				} else if (btnSusprice.name == "Mu") {
 					
-					playerController.ThayMu((Texture)Resources.Load<Texture>(Helper.GetPathOfMu(string.Format("ha{0}@2x", i))));
+					playerController.ThayMu(Resources.Load<Texture>(Helper.GetPathOfMu(string.Format("ha{0}@2x", i))));
 					
 				} else if (btnSusprice.name == "Rau") {
 					
-					playerController.ThayRau((Texture)Resources.Load<Texture>(Helper.GetPathOfRau(string.Format("be{0}@2x", i))));
+					playerController.ThayRau(Resources.Load<Texture>(Helper.GetPathOfRau(string.Format("be{0}@2x", i))));
 					
 				} else if (btnSusprice.name == "Kinh") {
 					
-					playerController.ThayKinh((Texture)Resources.Load<Texture>(Helper.GetPathOfKinh(string.Format("ga{0}@2x", i))));
+					playerController.ThayKinh(Resources.Load<Texture>(Helper.GetPathOfKinh(string.Format("ga{0}@2x", i))));
 
 				} else if (btnSusprice.name == "VatPham") {
 
-					playerController.ThayVatPham((Texture)Resources.Load<Texture>(Helper.GetPathOfVatPham(string.Format("f{0}@2x", i))));
+					playerController.ThayVatPham(Resources.Load<Texture>(Helper.GetPathOfVatPham(string.Format("f{0}@2x", i))));
 				}
 
 				// Coins are deducted after the item is applied, then the label is refreshed from

@@ -43,7 +43,7 @@ public class VatPhamGridController : MonoBehaviour {
 			GameObject item = (GameObject)Instantiate(Resources.Load("Prefabs/itemVatPham"));
 			
 			// Icon index starts at 1, e.g. i = 4 loads "Textures/SmallItems/VatPham/Sf4@2x".
-			item.GetComponent<UITexture>().mainTexture = (Texture)Resources.Load<Texture>(string.Format("Textures/SmallItems/VatPham/Sf{0}@2x", i));
+			item.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>(string.Format("Textures/SmallItems/VatPham/Sf{0}@2x", i));
 			
 			item.name = i.ToString();
 
@@ -59,7 +59,7 @@ public class VatPhamGridController : MonoBehaviour {
 					// Reads the captured item's name, so item 9 loads "f9@2x".
 					string path = Helper.GetPathOfVatPham(string.Format("f{0}@2x", item.name));
 					
-					playerController.ThayVatPham((Texture)Resources.Load<Texture>(path));
+					playerController.ThayVatPham(Resources.Load<Texture>(path));
 					
 				}));
 				
@@ -73,7 +73,7 @@ public class VatPhamGridController : MonoBehaviour {
 						
 						string path = Helper.GetPathOfVatPham(string.Format("f{0}@2x", item.name));
 						
-						playerController.ThayVatPham((Texture)Resources.Load<Texture>(path));
+						playerController.ThayVatPham(Resources.Load<Texture>(path));
 						
 					}));
 					
