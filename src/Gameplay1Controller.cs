@@ -56,7 +56,7 @@ public class Gameplay1Controller : MonoBehaviour {
 	/// Chartboost completion handler. It adds the same ten coins as the Unity Ads path, so a video
 	/// watched through either network pays out once per completion.
 	/// </summary>
-	private void didCompleteRewardedVideo(CBLocation location, int p)
+	private void didCompleteRewardedVideo(CBLocation location, int reward)
 	{
 		UserData.Instance.SetUserCoint(UserData.Instance.GetUserCoint() + 10);
 		lblCoin.text = UserData.Instance.GetUserCoint().ToString();

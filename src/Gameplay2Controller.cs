@@ -55,7 +55,7 @@ public class Gameplay2Controller : MonoBehaviour {
 	/// Pays the same ten coins as the Unity Ads callback so that both networks give the same
 	/// reward.
 	/// </summary>
-	private void didCompleteRewardedVideo(CBLocation location, int p)
+	private void didCompleteRewardedVideo(CBLocation location, int reward)
 	{
 		UserData.Instance.SetUserCoint(UserData.Instance.GetUserCoint() + 10);
 		lblCoin.text = UserData.Instance.GetUserCoint().ToString();

@@ -22,7 +22,7 @@ public class RateController : MonoBehaviour {
 	/// <summary>
 	/// Fills the texts and wires both buttons, then shows the popup.
 	/// </summary>
-	public void show(UnlockItemController.ITEM i, RateHelper.OnRateCallback callback) {
+	public void show(UnlockItemController.ITEM item, RateHelper.OnRateCallback callback) {
 
 		lblTitle.text = title;
 
@@ -39,7 +39,7 @@ public class RateController : MonoBehaviour {
 
 		btnYes.onClick.Add (new EventDelegate (delegate() {
 			
-			UserData.Instance.ForceUnlockItem(i);
+			UserData.Instance.ForceUnlockItem(item);
 
 			// The link itself is the PlayerPrefs key marking that rating happened.
 			PlayerPrefs.SetInt(link, 1);
