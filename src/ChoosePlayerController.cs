@@ -22,7 +22,7 @@ public class ChoosePlayerController : MonoBehaviour {
 
 	private void bindUI() {
 
-		userUsing = GameObject.Find ("UserUsing").GetComponent<UserUsing> ();
+		userUsing = GameObject.Find (Constants.USER_USING).GetComponent<UserUsing> ();
 	}
 
 	/// <summary>
@@ -62,7 +62,7 @@ public class ChoosePlayerController : MonoBehaviour {
 
 		btnHome.onClick.Add (new EventDelegate (delegate {
 			
-			moveOutGuis ("MainScene");
+			moveOutGuis (Constants.SCENE_MAIN);
 			
 		}));
 	}
@@ -174,7 +174,7 @@ public class ChoosePlayerController : MonoBehaviour {
 
 					userUsing.Hand = Helper.TryGetName(playerController.hand.mainTexture);
 
-					moveOutGuis("GamePlay1");
+					moveOutGuis(Constants.SCENE_GAME_PLAY_1);
 				}));
 
 			} else {
@@ -212,7 +212,7 @@ public class ChoosePlayerController : MonoBehaviour {
 						
 						userUsing.Hand = Helper.TryGetName(playerController.hand.mainTexture);
 						
-						moveOutGuis("GamePlay1");
+						moveOutGuis(Constants.SCENE_GAME_PLAY_1);
 
 					} else {
 
@@ -231,7 +231,7 @@ public class ChoosePlayerController : MonoBehaviour {
 
 			gridChoosePlayer.AddChild(item.transform);
 
-			item.transform.localScale = new Vector3(1f, 1f, 1f);
+			item.transform.localScale = Vector3.one;
 
 			// Reposition runs after each add, so the grid is laid out even if a later prefab
 			// fails.

@@ -33,7 +33,7 @@ public class GalleryController : MonoBehaviour {
 
         btnBack.onClick.Add(new EventDelegate(delegate() {
 
-            StartCoroutine(switchScene("MainScene"));
+            StartCoroutine(switchScene(Constants.SCENE_MAIN));
         }));
 		string path = "/sdcard/DCIM/Camera/";
 		

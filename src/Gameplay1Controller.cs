@@ -42,7 +42,7 @@ public class Gameplay1Controller : MonoBehaviour {
 
 		if (UnityEngine.Advertisements.Advertisement.isSupported)
 		{
-			UnityEngine.Advertisements.Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
+			UnityEngine.Advertisements.Advertisement.Initialize (Constants.GAME_ID, false);
 		}
 	}
 
@@ -75,7 +75,7 @@ public class Gameplay1Controller : MonoBehaviour {
 	{
 		// UserUsing is found by name on every step, so it must outlive scene loads. If it is
 		// missing, Find returns null and GetComponent throws here.
-		userUsing = GameObject.Find("UserUsing").GetComponent<UserUsing>();
+		userUsing = GameObject.Find(Constants.USER_USING).GetComponent<UserUsing>();
 		// Runs before any change, so the character shows the outfit saved by the previous step, or
 		// the outfit Undo returns to.
 		loadPlayer();
@@ -87,7 +87,7 @@ public class Gameplay1Controller : MonoBehaviour {
 		btnRewardVideo.onClick.Add(new EventDelegate(delegate() {
 			
 			if (UnityEngine.Advertisements.Advertisement.IsReady()) {
-				UnityEngine.Advertisements.Advertisement.Show("rewardedVideoZone", new UnityEngine.Advertisements.ShowOptions {
+				UnityEngine.Advertisements.Advertisement.Show(Constants.ZONE_ID, new UnityEngine.Advertisements.ShowOptions {
 					resultCallback = result => {
 						// Only a fully watched video pays. Skipped or failed results give nothing.
 						if(result == UnityEngine.Advertisements.ShowResult.Finished) {
@@ -104,14 +104,14 @@ public class Gameplay1Controller : MonoBehaviour {
 		btnBack.onClick.Add(new EventDelegate(delegate() {
 			// Going back to character choice drops the current outfit instead of saving it.
 			userUsing.Release();
-			StartCoroutine(switchScene("ChoosePlayerScene"));
+			StartCoroutine(switchScene(Constants.SCENE_CHOOSE_PLAYER));
 		}));
 		
 		btnNext.onClick.Add(new EventDelegate(delegate() {
 			// Saved before the scene switch because the next step rebuilds the character from
 			// UserUsing in its own Start.
 			savePlayer();
-			StartCoroutine(switchScene("GamePlay2"));
+			StartCoroutine(switchScene(Constants.SCENE_GAME_PLAY_2));
 		}));
 
 		btnUndo.onClick.Add(new EventDelegate(delegate() {

@@ -42,7 +42,7 @@ public class Gameplay2Controller : MonoBehaviour {
 
 		if (UnityEngine.Advertisements.Advertisement.isSupported)
 		{
-			UnityEngine.Advertisements.Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
+			UnityEngine.Advertisements.Advertisement.Initialize (Constants.GAME_ID, false);
 		}
 	}
 	private bool shouldDisplayRewardVideo(CBLocation location)
@@ -74,7 +74,7 @@ public class Gameplay2Controller : MonoBehaviour {
 	{
 		// The outfit object is shared between steps. Loading from it first shows what step one
 		// saved.
-		userUsing = GameObject.Find("UserUsing").GetComponent<UserUsing>();
+		userUsing = GameObject.Find(Constants.USER_USING).GetComponent<UserUsing>();
 		loadPlayer();
 		lblCoin.text = UserData.Instance.GetUserCoint().ToString();
 
@@ -83,7 +83,7 @@ public class Gameplay2Controller : MonoBehaviour {
 		
 		btnRewardVideo.onClick.Add(new EventDelegate(delegate() {
 			if (UnityEngine.Advertisements.Advertisement.IsReady()) {
-				UnityEngine.Advertisements.Advertisement.Show("rewardedVideoZone", new UnityEngine.Advertisements.ShowOptions {
+				UnityEngine.Advertisements.Advertisement.Show(Constants.ZONE_ID, new UnityEngine.Advertisements.ShowOptions {
 					resultCallback = result => {
 						// Coins are added only when the result is Finished, so a skipped video
 						// earns nothing.
@@ -100,12 +100,12 @@ public class Gameplay2Controller : MonoBehaviour {
 			// Unlike step one, Back saves first, so changes made here are not lost when returning
 			// to step one.
 			savePlayer();
-			StartCoroutine(switchScene("GamePlay1"));
+			StartCoroutine(switchScene(Constants.SCENE_GAME_PLAY_1));
 		}));
 		
 		btnNext.onClick.Add(new EventDelegate(delegate() {
 			savePlayer();
-			StartCoroutine(switchScene("GamePlay3"));
+			StartCoroutine(switchScene(Constants.SCENE_GAME_PLAY_3));
 		}));
 
 		// Undo restores the outfit as it was on entering this step, or at the last save.

@@ -17,7 +17,7 @@ public class RateButtonController:MonoBehaviour  {
 
 
             UserData.Instance.ForceUnlockChar( 3 );
-            Application.OpenURL("market://details?id=com.ElleVik.monster");
+            Application.OpenURL(Constants.RATE_APP);
 		}));
 	}
 
